@@ -37,8 +37,8 @@ public class GameOverScript : MonoBehaviour
     void Start()
     {
         gm.stat.m_gameLosses = gm.stat.m_gameLosses + 1;
-        m.a.clip = m.tracks[0];
-        m.a.Play();
+        m.source_1.clip = m.tracks[0];
+        m.source_1.Play();
         EnemiesKilled.text = gm.KillCount.ToString();
         EnemiesSpawned.text = gm.EnemiesSpawned.ToString();
         FlyingBodyparts.text = gm.BodypartsCounter.ToString();

@@ -69,7 +69,7 @@ public class GolemAI : MonoBehaviour
         if (md.CloseRange)
 
         {
-            ai.AttackPlayer(agent, anim, gameObject, ai.PlayerCD.gameObject, ai.PlayerCD.gameObject);
+            ai.AttackPlayer(agent, anim, gameObject, false, ai.PlayerCD.gameObject);
             AttackOver = false;
         }
 

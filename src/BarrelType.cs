@@ -1,0 +1,7 @@
+public enum BarrelType
+{
+    NORMAL,
+    POISON,
+    FIRE,
+    ICE
+}
