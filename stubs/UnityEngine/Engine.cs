@@ -59,6 +59,7 @@ namespace UnityEngine
         internal bool InScene => !destroyed && !root.prefab;
 
         public T AddComponent<T>() where T : Component, new() => (T)Attach(new T());
+        public Component AddComponent(Type type) => Attach((Component)Activator.CreateInstance(type));
 
         internal Component Attach(Component c)
         {
