@@ -30,6 +30,9 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
             Engine.Copy(original, null, (position, rotation));
 
+        public static T[] FindObjectsOfType<T>() where T : Object =>
+            GameObject.InSceneActive.SelectMany(o => o.components).OfType<T>().ToArray();
+
         public static void Destroy(Object obj, float t = 0)
         {
             if (t > 0) Engine.destroyLater.Add((obj, Engine.time + t));
