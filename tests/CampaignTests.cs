@@ -1,0 +1,224 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+using static Map1;
+
+public class CampaignTests : GameTest
+{
+    /// <summary>A campaign map: Map1's objects with the CampaignManager in place of the survival spawner.</summary>
+    static CampaignManager Campaign(string next, int total)
+    {
+        SceneManager.LoadScene("Map1");
+        map.GameManager.GetComponent<SurvivalModeGM>().enabled = false;
+        CampaignManager c = Set(map.GameManager.AddComponent<CampaignManager>(), new
+        {
+            EnemyTypes = map.GameManager.GetComponent<SurvivalModeGM>().Enemies, totalEnemies = total, NextSceneName = next,
+            YouWinUI = Inactive("YouWin"), GameOverUI = Inactive("YouLose"), PkeyGO = Inactive("PressKeyLose"), PkeyYW = Inactive("PressKeyWin"),
+            blackscreen_Ending_Animator = Make("BlackScreen").AddComponent<Animator>(), clip = Blanks<AudioClip>("Music", 3)
+        });
+        Tick();
+        return c;
+    }
+
+    static void KillAll(int count)
+    {
+        foreach (GameObject orc in GameObject.FindGameObjectsWithTag("Enemy"))
+            if (count-- > 0) orc.GetComponent<EnemyHP>().TakeDamage(100);
+    }
+
+    [Fact]
+    public void KillingAllTheMapsEnemiesWinsSavesTheChapterAndAKeyGoesToTheNextScene()
+    {
+        CampaignManager c = Campaign("Map2Campaign", 2);
+        Assert.True(map.php.CampaignMode);
+        Tick(9);
+        Assert.Equal(2, map.gm.EnemiesSpawned);
+        Assert.Equal("GreenSkin", GameObject.FindWithTag("Enemy").GetComponent<MaterialRandomizer>().MatName);
+        KillAll(2);
+        Assert.Equal(2, c.Killed_Enemies);
+        Tick(5.05f);
+        Assert.True(c.YouWinUI.activeSelf && !map.HUD.activeSelf && map.php.rb.isKinematic);
+        Assert.Equal(1, PlayerPrefs.GetInt("Chapter2"));
+        Tick(3);
+        Assert.True(c.PkeyYW.activeSelf);
+        Key("Space");
+        Assert.True(c.blackscreen_Ending_Animator.GetBool("Fade"));
+        Tick(3.05f);
+        Assert.Equal("Map2Campaign", SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
+    public void SpawningStopsAtTheCapOnTheMapAndTheBossesDeathWins()
+    {
+        CampaignManager c = Campaign("Map9Campaign", 10);
+        c.Max_Enemies_On_Map = 2;
+        c.Cinematic_Ending = Inactive("Ending");
+        Tick(9);
+        Assert.Equal(2, map.gm.EnemiesSpawned);
+        c.BossMode = true;
+        c.BossHP = GameObject.FindWithTag("Enemy").GetComponent<EnemyHP>();
+        c.BossHP.TakeDamage(100);
+        Tick(8.05f);
+        Key("Space");
+        Assert.True(c.Cinematic_Ending.activeSelf && !c.YouWinUI.activeSelf);
+    }
+
+    [Fact]
+    public void DeathLosesAndAKeyRestartsTheMap()
+    {
+        CampaignManager c = Campaign("Map2Campaign", 2);
+        map.php.TakeDamage(100);
+        Tick();
+        Assert.True(c.GameOverUI.activeSelf && !map.php.alive && map.php.anim.GetBool("die") && !map.HUD.activeSelf);
+        Assert.True(c.a.isPlaying && c.a.clip == c.clip[1]);
+        Map1 before = map;
+        Key("Space");
+        Assert.Same(before, map);
+        Tick(3);
+        Assert.True(c.PkeyGO.activeSelf);
+        Key("Space");
+        Assert.NotSame(before, map);
+    }
+
+    [Fact]
+    public void HalfwayThroughMap3TheKnightsEventStopsTheEnemiesAndItsEndResumesThem()
+    {
+        CampaignManager c = Campaign("Map4Campaign", 4);
+        GameObject cinematic = Inactive("Map3Cinematic");
+        GameObject cam = Make("CinematicCamera", cinematic);
+        ShakeScriptFallingKnight shake = cam.AddComponent<ShakeScriptFallingKnight>();
+        Map3KnightJump jump = Set(cinematic.AddComponent<Map3KnightJump>(), new
+        {
+            c = cam.AddComponent<Camera>(), a = cam.AddComponent<AudioListener>(), PlayerStandPoint = Make("StandPoint"), CinematicObject = Make("KnightModel", cinematic),
+            Flames = Inactive("Flames"), VarGlar = Inactive("Varglar"), campaign = c, dust = cam.AddComponent<ParticleSystem>(), wind = cam.AddComponent<ParticleSystem>(), e = new EnemyHP[0]
+        });
+        c.Map3Cinematic = cinematic;
+        Tick(9);
+        KillAll(3);
+        Tick();
+        Assert.Null(GameObject.FindWithTag("Enemy"));
+        Assert.True(cinematic.activeSelf && jump.Flames.activeSelf);
+        Tick();
+        Assert.True(map.gm.CinematicMode && jump.c.enabled);
+        jump.ShakeCam();
+        Tick();
+        Assert.NotEqual(0f, cam.transform.localPosition.magnitude);
+        jump.PlayDust();
+        jump.DisableCinamatic();
+        Assert.False(map.gm.CinematicMode || jump.CinematicObject.activeSelf);
+        Assert.True(jump.VarGlar.activeSelf && GameObject.FindWithTag("Enemy") != null);
+    }
+
+    static DialogueDisplay Dialogue(bool onEnable)
+    {
+        GameObject box = Make("Dialogue");
+        return Set(box.AddComponent<DialogueDisplay>(), new
+        {
+            WordsInContainer = box.AddComponent<Text>(), Seconds_Between_letter = 0.1f, EnglishText = new[] { "Hi", "Go" }, SpanishText = new[] { "Hola", "Ve" },
+            WordsContainer = box, DisplayDialogueOnEnable = onEnable
+        });
+    }
+
+    [Fact]
+    public void TheLinesTypeOutLetterByLetterInTheChosenLanguageOneAfterAnother()
+    {
+        PlayerPrefs.SetInt("Language", 1);
+        DialogueDisplay d = Dialogue(true);
+        Tick();
+        Assert.True(d.Events[0] && !d.Events[1]);
+        var shown = new List<string> { "" };
+        while (!d.dialogueOver)
+        {
+            Tick();
+            if (shown[shown.Count - 1] != d.WordsInContainer.text) shown.Add(d.WordsInContainer.text);
+        }
+        Assert.Equal(new[] { "", "H", "Ho", "Hol", "Hola", "", "V", "Ve" }, shown);
+        Assert.True(d.Events[1]);
+        Tick(6);
+        Assert.True(d.WordsContainer.activeSelf);
+    }
+
+    [Fact]
+    public void ADialogueNotShownOnEnableWaitsForItsEventAndHidesAfterwards()
+    {
+        DialogueDisplay d = Dialogue(false);
+        Tick(1);
+        Assert.Equal("", d.WordsInContainer.text);
+        d.PickLanguage();
+        Tick(7.5f);
+        Assert.True(d.dialogueOver && d.WordsContainer.activeSelf);
+        Assert.Equal("Go", d.WordsInContainer.text);
+        Tick(5);
+        Assert.False(d.WordsContainer.activeSelf);
+    }
+
+    [Fact]
+    public void TheIntroPlaysItsDialogueResumesTheSpiritAndLoadsTheFirstChapter()
+    {
+        DialogueDisplay d = Dialogue(true);
+        d.gameObject.SetActive(false);
+        CampaignIntroManager intro = Set(Make("GameManager", tag: "GameManager").AddComponent<CampaignIntroManager>(), new
+        {
+            SpiritAnim = Make("Spirit").AddComponent<Animator>(), CameraAnim = Make("Camera").AddComponent<Animator>(), BlackPanel = Make("Panel").AddComponent<Animator>(),
+            TextContainer = d.gameObject
+        });
+        intro.CameraAnim.enabled = false;
+        AnimationMediator events = Make("Timeline").AddComponent<AnimationMediator>();
+        Tick();
+        Assert.False(intro.SpiritAnim.enabled);
+        foreach (string e in new[] { "StartSpiritSequence", "StartCameraMovement", "PauseSpirit", "PausePanel", "StartTextSequence" }) events.SendMessage(e);
+        Assert.True(intro.SpiritAnim.enabled && intro.CameraAnim.enabled && d.gameObject.activeSelf);
+        Assert.Equal((0f, 0f), (intro.SpiritAnim.speed, intro.BlackPanel.speed));
+        Tick(8);
+        Assert.False(d.gameObject.activeSelf);
+        Assert.Equal(1f, intro.SpiritAnim.speed);
+        events.SendMessage("LoadMap");
+        Assert.Equal("Map1Campaign", SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
+    public void AChapterIntroHoldsTheSpawnsUntilItsDialogueAndEnd()
+    {
+        CampaignManager c = Campaign("Map5Campaign", 2);
+        DialogueDisplay d = Dialogue(true);
+        d.gameObject.SetActive(false);
+        Map4Intro intro = Set(Make("Intro").AddComponent<Map4Intro>(), new
+        {
+            KAnim = Make("Knight").AddComponent<Animator>(), Cinematic = Make("Timeline").AddComponent<Animator>(), PlayerStandPoint = Make("StandPoint", x: 3),
+            DialogueContainer = d.gameObject, d, Varglar = Inactive("Varglar")
+        });
+        Tick();
+        Assert.True(map.gm.CinematicMode && !c.CanSpawnEnemies);
+        intro.PauseAnim();
+        Assert.True(d.gameObject.activeSelf && intro.Cinematic.speed == 0);
+        Tick(8);
+        Assert.True(intro.KAnim.GetBool("Run") && intro.Cinematic.speed == 1);
+        Assert.Equal(0, map.gm.EnemiesSpawned);
+        intro.SendMessage("SelfDisable");
+        Assert.True(c.CanSpawnEnemies && intro.Varglar.activeSelf && !intro.gameObject.activeSelf && !map.gm.CinematicMode);
+        Assert.Equal(c.clip[2], c.a.clip);
+        Tick(2.1f);
+        Assert.NotEqual(0, map.gm.EnemiesSpawned);
+    }
+
+    [Fact]
+    public void EffectsSlowParticlesRaiseDustDisableOnTheirEventAndTurnOnTheDepthTexture()
+    {
+        GameObject go = Make("Effects");
+        ParticleSystem ps = go.AddComponent<ParticleSystem>();
+        go.AddComponent<ParticleSpeed>().ps = ps;
+        go.AddComponent<DustStep>().Dust = ps;
+        Camera cam = go.AddComponent<Camera>();
+        go.AddComponent<StylizedWaterShader.EnableDepthBuffer>();
+        go.AddComponent<SelfDisable>();
+        Tick();
+        Assert.Equal(0.3f, ps.main.simulationSpeed);
+        Assert.Equal(DepthTextureMode.Depth, cam.depthTextureMode);
+        go.SendMessage("PlayDust");
+        Assert.True(ps.isPlaying);
+        go.SendMessage("disableObject");
+        Assert.False(go.activeSelf);
+    }
+}
