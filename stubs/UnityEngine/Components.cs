@@ -219,7 +219,6 @@ namespace UnityEngine
         internal readonly string sceneName;
         internal AsyncOperation(string sceneName) { this.sceneName = sceneName; }
         public float progress { get; internal set; }
-        public bool isDone { get; internal set; }
         public bool allowSceneActivation = true;
     }
 

@@ -399,10 +399,9 @@ namespace UnityEngine
             if (loading.progress < 0.9f) loading.progress = Math.Min(0.9f, loading.progress + 0.3f);
             else if (loading.allowSceneActivation)
             {
-                AsyncOperation op = loading;
+                string scene = loading.sceneName;
                 loading = null;
-                SceneManager.LoadScene(op.sceneName);
-                op.isDone = true;
+                SceneManager.LoadScene(scene);
             }
         }
 
