@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -220,5 +222,77 @@ public class CampaignTests : GameTest
         Assert.True(ps.isPlaying);
         go.SendMessage("disableObject");
         Assert.False(go.activeSelf);
+    }
+
+    static Animator Anim(string name) => Make(name).AddComponent<Animator>();
+
+    [Fact]
+    public void EndingCinematicsSaveTheirChapterAndLoadTheNextSceneOrTheMenu()
+    {
+        var endings = new (string chapter, string scene, Func<CampaignManager, DialogueDisplay, Action> build)[]
+        {
+            ("Chapter4", "Map2Campaign", (c, d) => Set(Make("Map3Ending").AddComponent<Map3EndingScript>(), new
+            {
+                cam = Make("Cam").AddComponent<Camera>(), a = Make("Ears").AddComponent<AudioListener>(), PlayerStandPoint = Make("Point"), anim = Anim("Timeline"),
+                knight = Anim("Knight"), ds = Set(d, new { EnglishText = new[] { "a", "b", "c", "d", "e" } }), c, Varglar = Make("Varglar"), ai = map.GameManager.AddComponent<AllyAIManager>()
+            }).NextScene),
+            ("Chapter6", "Map2Campaign", (c, d) => Set(Make("Ending").AddComponent<EndingScript>(), new
+            {
+                Cinematic = Anim("Timeline"), PlayerStandPoint = Make("Point"), DialogueContainer = d.gameObject, d
+            }).EndCinematic),
+            ("Chapter3", "Map2Campaign", (c, d) =>
+            {
+                GameObject go = Make("EndingCinematic");
+                Make("Cam", go).AddComponent<Camera>().gameObject.AddComponent<AudioListener>();
+                return Set(go.AddComponent<EndingCinematic>(), new { ps = Effect(), DialogueContainer = d.gameObject, anim = Anim("Timeline"), d, c, PlayerPoint = Make("Point").transform }).LoadNextMap;
+            }),
+            ("None", "MainMenu", (c, d) => Set(Make("FinalEnding").AddComponent<FinalEndingScript>(), new
+            {
+                PlayerStandPoint = Make("Point"), d, cinematic = Anim("Timeline"), DialogueCont = d.gameObject, c
+            }).BackToMenu),
+        };
+        foreach (var (chapter, scene, build) in endings)
+        {
+            CampaignManager c = Campaign("Map2Campaign", 1);
+            Action end = build(c, Dialogue(true));
+            Tick();
+            Assert.True(map.gm.CinematicMode);
+            end();
+            Assert.Equal((chapter == "None" ? 0 : 1, scene), (PlayerPrefs.GetInt(chapter), SceneManager.GetActiveScene().name));
+        }
+    }
+
+    static ParticleSystem Effect() => Make("Effect").AddComponent<ParticleSystem>();
+
+    [Fact]
+    public void ChapterIntrosBringInTheBossOrTheAlliesWhenTheyEnd()
+    {
+        var intros = new Func<DialogueDisplay, MonoBehaviour>[]
+        {
+            d => Set(Make("Map7Intro").AddComponent<Map7Intro>(), new
+            {
+                KAnim = Anim("Knight"), Cinematic = Anim("Timeline"), DruidAnim = Anim("Druid"), PlayerStandPoint = Make("Point"), DialogueContainer = d.gameObject, d,
+                flames = new[] { Effect() }, Golem = Anim("Golem"), Poof = Effect(), BossGolem = Inactive("Golem"), BossGolemCanvas = Inactive("Bar"), Fire = Inactive("Fire")
+            }),
+            d => Set(Make("Map9Intro").AddComponent<Map9Intro>(), new
+            {
+                PlayerStandPoint = Make("Point"), d, cinematic = Anim("Timeline"), DialogueCont = d.gameObject, FinalBoss = Inactive("FINAL_BOSS"), FinalBossCanvas = Inactive("Bar")
+            }),
+            d => Set(Make("Map6Intro").AddComponent<Map6Intro>(), new
+            {
+                KAnim = Anim("Knight"), Cinematic = Anim("Timeline"), PlayerStandPoint = Make("Point"), DialogueContainer = d.gameObject, d, Varglar = Inactive("Varglar")
+            }),
+        };
+        foreach (var build in intros)
+        {
+            CampaignManager c = Campaign("Map2Campaign", 1);
+            MonoBehaviour intro = build(Dialogue(true));
+            Tick();
+            Assert.True(map.gm.CinematicMode);
+            intro.SendMessage("SelfDisable");
+            var arrival = (GameObject)intro.GetType().GetFields().First(f => f.Name is "BossGolem" or "FinalBoss" or "Varglar").GetValue(intro);
+            Assert.True(arrival.activeSelf && !intro.gameObject.activeSelf && !map.gm.CinematicMode);
+            Assert.Equal(c.clip[0], c.a.clip);
+        }
     }
 }
