@@ -116,8 +116,6 @@ public class AITests : GameTest
         return boss;
     }
 
-    static ParticleSystem Effect() => Make("Effect").AddComponent<ParticleSystem>();
-
     [Fact]
     public void TheGolemBossBlastsAroundAndSendsAHomingShockwaveThatHurtsOnceAndExpires()
     {

@@ -262,8 +262,6 @@ public class CampaignTests : GameTest
         }
     }
 
-    static ParticleSystem Effect() => Make("Effect").AddComponent<ParticleSystem>();
-
     [Fact]
     public void ChapterIntrosBringInTheBossOrTheAlliesWhenTheyEnd()
     {

@@ -84,5 +84,7 @@ public abstract class GameTest
         return target;
     }
 
+    protected static ParticleSystem Effect() => Make("Effect").AddComponent<ParticleSystem>();
+
     protected static Collider PlayerCollider => map.Player.GetComponent<Collider>();
 }
