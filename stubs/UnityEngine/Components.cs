@@ -256,7 +256,7 @@ namespace UnityEngine.SceneManagement
             if (!buildOrder.Contains(sceneName)) buildOrder.Add(sceneName);
             active = new Scene { name = sceneName, buildIndex = buildOrder.IndexOf(sceneName) };
             sceneLoaded?.Invoke(active, LoadSceneMode.Single);
-            foreach (GameObject root in Engine.objects.Where(o => o.transform.parent == null).ToList()) Engine.Wake(root);
+            Engine.WakeAll();
         }
 
         public static AsyncOperation LoadSceneAsync(string sceneName) => Engine.loading = new AsyncOperation(sceneName);

@@ -250,11 +250,11 @@ namespace UnityEngine
             Time.deltaTime = seconds * Time.timeScale;
             time += Time.deltaTime;
             if (loading != null) LoadStep();
-            foreach (GameObject root in objects.Where(o => o.transform.parent == null).ToList()) Wake(root);
+            WakeAll();
 
             List<MonoBehaviour> live = Behaviours();
             foreach (MonoBehaviour mb in live)
-                if (!mb.started && mb.isActiveAndEnabled && !mb.destroyed)
+                if (!mb.started && Live(mb))
                 {
                     mb.started = true;
                     Call(mb, "Start");
@@ -292,8 +292,10 @@ namespace UnityEngine
         static void Send(List<MonoBehaviour> live, string message)
         {
             foreach (MonoBehaviour mb in live)
-                if (mb.started && mb.isActiveAndEnabled && !mb.destroyed && mb.go.InScene) Call(mb, message);
+                if (mb.started && Live(mb)) Call(mb, message);
         }
+
+        static bool Live(MonoBehaviour mb) => mb.isActiveAndEnabled && !mb.destroyed;
 
         internal static object Call(MonoBehaviour mb, string name, object value = null)
         {
@@ -315,6 +317,12 @@ namespace UnityEngine
 
         internal static IEnumerable<GameObject> Subtree(GameObject g) =>
             new[] { g }.Concat(g.transform.children.ToList().SelectMany(c => Subtree(c.gameObject)));
+
+        /// <summary>Awake and OnEnable for what the host built since the last frame or scene load.</summary>
+        internal static void WakeAll()
+        {
+            foreach (GameObject root in objects.Where(o => o.transform.parent == null).ToList()) Wake(root);
+        }
 
         internal static void Wake(GameObject root)
         {
