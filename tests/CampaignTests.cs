@@ -75,13 +75,7 @@ public class CampaignTests : GameTest
         Tick();
         Assert.True(c.GameOverUI.activeSelf && !map.php.alive && map.php.anim.GetBool("die") && !map.HUD.activeSelf);
         Assert.True(c.a.isPlaying && c.a.clip == c.clip[1]);
-        Map1 before = map;
-        Key("Space");
-        Assert.Same(before, map);
-        Tick(3);
-        Assert.True(c.PkeyGO.activeSelf);
-        Key("Space");
-        Assert.NotSame(before, map);
+        KeyRestartsAfter(c.PkeyGO);
     }
 
     [Fact]

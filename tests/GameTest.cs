@@ -40,6 +40,18 @@ public abstract class GameTest
         Tick();
     }
 
+    /// <summary>A key does nothing until the prompt shows 3 s later; then it reloads the map.</summary>
+    protected static void KeyRestartsAfter(GameObject prompt)
+    {
+        Map1 before = map;
+        Key("Space");
+        Assert.Same(before, map);
+        Tick(3);
+        Assert.True(prompt.activeSelf);
+        Key("Space");
+        Assert.NotSame(before, map);
+    }
+
     protected static Map1 Survival()
     {
         SceneManager.LoadScene("Map1");

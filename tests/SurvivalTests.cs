@@ -145,12 +145,7 @@ public class SurvivalTests : GameTest
         Assert.True(music.isPlaying && music.clip.name == "Track0");
         SteamUserStats.GetStat("Losses", out int now);
         Assert.Equal(losses + 1, now);
-        Key("Space");
-        Assert.Same(m, map);
-        Tick(3);
-        Assert.True(screen.presskey.activeSelf);
-        Key("Space");
-        Assert.NotSame(m, map);
+        KeyRestartsAfter(screen.presskey);
         Assert.Equal("Map1", SceneManager.GetActiveScene().name);
     }
 
