@@ -22,9 +22,11 @@ public class AITests : GameTest
     public void OrcsChaseTheClosestTargetAttackInReachHurtItAndAreRemovedWhenDead()
     {
         Survival();
-        GameObject orc = Orc(6);
+        GameObject orc = Orc(6), near = Orc(-1);
         GameObject knight = Knight(0, 3);
+        near.GetComponentInChildren<DetectionScript>().SendMessage("OnTriggerStay", PlayerCollider);
         Tick(1.05f);
+        Assert.False(near.GetComponent<GenericOrcAI>().AttackOver);
         NavMeshAgent agent = orc.GetComponent<NavMeshAgent>();
         Assert.Equal(3f, agent.destination.z);
         Assert.True(orc.transform.position.z < 6);

@@ -230,10 +230,18 @@ public class CampaignTests : GameTest
                 cam = Make("Cam").AddComponent<Camera>(), a = Make("Ears").AddComponent<AudioListener>(), PlayerStandPoint = Make("Point"), anim = Anim("Timeline"),
                 knight = Anim("Knight"), ds = Set(d, new { EnglishText = new[] { "a", "b", "c", "d", "e" } }), c, Varglar = Make("Varglar"), ai = map.GameManager.AddComponent<AllyAIManager>()
             }).NextScene),
-            ("Chapter6", "Map2Campaign", (c, d) => Set(Make("Ending").AddComponent<EndingScript>(), new
+            ("Chapter6", "Map2Campaign", (c, d) =>
             {
-                Cinematic = Anim("Timeline"), PlayerStandPoint = Make("Point"), DialogueContainer = d.gameObject, d
-            }).EndCinematic),
+                EndingScript ending = Set(Make("Ending").AddComponent<EndingScript>(), new
+                {
+                    Cinematic = Anim("Timeline"), PlayerStandPoint = Make("Point"), DialogueContainer = d.gameObject, d
+                });
+                ending.SendMessage("LightOn");
+                Assert.Equal(55f, RenderSettings.fogEndDistance);
+                Tick(1.5f);
+                Assert.Equal(70f, RenderSettings.fogEndDistance);
+                return ending.EndCinematic;
+            }),
             ("Chapter3", "Map2Campaign", (c, d) =>
             {
                 GameObject go = Make("EndingCinematic");

@@ -95,7 +95,7 @@ public class CombatTests : GameTest
         Assert.True(barrel.GetComponent<Animator>().GetBool("used"));
         weapon.SendMessage("ShootBomb");
         Assert.Equal(0, (int)field.GetValue(Inv()));
-        Assert.Equal(100f, Shots.Single().GetComponent<Rigidbody>().velocity.z, 3);
+        Assert.Equal(2f, Shots.Single().GetComponent<Rigidbody>().velocity.z, 3);
         weapon.SendMessage("DealDamage");
         Assert.Equal(80, orc.HP);
         weapon.SendMessage("AttackOver");
@@ -109,15 +109,17 @@ public class CombatTests : GameTest
         Survival();
         GameObject arrow = Projectile(typeof(ArrowProjectileScript));
         arrow.GetComponent<ArrowProjectileScript>().explosionsound = arrow.GetComponent<AudioSource>();
-        BowWeapon bow = Weapon<BowWeapon>(1, new { ArrowProjectile = arrow, FireBall_Force = 50f, Primary_Attack_EnergySpending = 1, Arrow = Inactive("Arrow") });
+        BowWeapon bow = Weapon<BowWeapon>(1, new { ArrowProjectile = arrow, FireBall_Force = 1000f, Primary_Attack_EnergySpending = 1, Arrow = Inactive("Arrow") });
         Set(bow, new { ShootPoint = Make("ShootPoint", bow.gameObject), a = bow.GetComponent<AudioSource>() });
         Inv().arrows = 1;
         bow.EnableArrow();
         Assert.True(bow.Arrow.activeSelf);
         bow.SendMessage("ShootArrow");
         GameObject shot = Shots.Single();
-        Assert.Equal((0, 50f), (Inv().arrows, shot.GetComponent<Rigidbody>().velocity.z));
+        float from = bow.ShootPoint.transform.position.z;
         EnemyHP orc = Orc(5).GetComponent<EnemyHP>();
+        Tick(0.15f);
+        Assert.Equal((0, from + 4), (Inv().arrows, (float)Math.Round(shot.transform.position.z, 3)));
         shot.SendMessage("OnCollisionEnter", new Collision(orc.gameObject));
         shot.SendMessage("OnCollisionEnter", new Collision(orc.gameObject));
         Assert.Equal(50, orc.HP);
@@ -283,8 +285,8 @@ public class CombatTests : GameTest
             Assert.StartsWith("Dismember", orc.GetComponent<AudioSource>().clip.name);
         }
         Assert.Equal(18, m.gm.BodypartsCounter);
-        Assert.Equal(600f, weak.GoreMesh.GetComponentInChildren<Rigidbody>().velocity.y, 2);
-        Assert.Equal(1200f, strong.GoreMesh.GetComponentInChildren<Rigidbody>().velocity.y, 2);
+        Assert.Equal(12f, weak.GoreMesh.GetComponentInChildren<Rigidbody>().velocity.y, 2);
+        Assert.Equal(24f, strong.GoreMesh.GetComponentInChildren<Rigidbody>().velocity.y, 2);
     }
 
     [Fact]

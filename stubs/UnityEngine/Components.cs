@@ -43,9 +43,11 @@ namespace UnityEngine
 
     public class Rigidbody : Component
     {
+        // Unity's default force mode: a force acts for one fixed step (0.02 s) on a mass of 1. The frame moves the body.
+        const float Step = 0.02f;
         public bool isKinematic;
         public Vector3 velocity;
-        public void AddForce(Vector3 force) => velocity += force;
+        public void AddForce(Vector3 force) => velocity += force * Step;
 
         public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier)
         {
@@ -53,7 +55,7 @@ namespace UnityEngine
             float distance = away.magnitude;
             if (distance > explosionRadius) return;
             Vector3 direction = distance > 0 ? away / distance : Vector3.up;
-            velocity += (direction + Vector3.up * upwardsModifier) * (explosionForce * (1 - distance / explosionRadius));
+            velocity += (direction + Vector3.up * upwardsModifier) * (explosionForce * (1 - distance / explosionRadius) * Step);
         }
     }
 

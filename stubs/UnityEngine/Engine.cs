@@ -154,7 +154,7 @@ namespace UnityEngine
         [NonSerialized] internal bool awoken, onEnabled, started;
 
         public Coroutine StartCoroutine(string methodName, object value = null) =>
-            Engine.StartCoroutine(this, (IEnumerator)Engine.Call(this, methodName, value));
+            Engine.StartCoroutine(this, (IEnumerator)Engine.Run(this, methodName, value));
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
 
@@ -281,8 +281,12 @@ namespace UnityEngine
                 }
 
             foreach (GameObject o in GameObject.InSceneActive)
+            {
                 foreach (NavMeshAgent agent in o.components.OfType<NavMeshAgent>())
                     if (agent.enabled) agent.Move(Time.deltaTime);
+                foreach (Rigidbody body in o.components.OfType<Rigidbody>())
+                    if (!body.isKinematic) o.transform.position += body.velocity * Time.deltaTime;
+            }
             Input.EndFrame();
         }
 
@@ -297,7 +301,21 @@ namespace UnityEngine
 
         static bool Live(MonoBehaviour mb) => mb.isActiveAndEnabled && !mb.destroyed;
 
-        internal static object Call(MonoBehaviour mb, string name, object value = null)
+        /// <summary>A message, as Unity sends it: a method that returns IEnumerator starts as a coroutine,
+        /// and an exception is written to the log while the frame goes on.</summary>
+        internal static void Call(MonoBehaviour mb, string name, object value = null)
+        {
+            try
+            {
+                if (Run(mb, name, value) is IEnumerator routine) StartCoroutine(mb, routine);
+            }
+            catch (Exception e)
+            {
+                Debug.Log(e);
+            }
+        }
+
+        internal static object Run(MonoBehaviour mb, string name, object value)
         {
             Type type = mb.GetType();
             if (!methods.TryGetValue((type, name), out MethodInfo[] found))
@@ -371,7 +389,16 @@ namespace UnityEngine
 
         static void Step(Coroutine co)
         {
-            if (co.owner.destroyed || !co.routine.MoveNext())
+            bool more = false;
+            try
+            {
+                more = !co.owner.destroyed && co.routine.MoveNext();
+            }
+            catch (Exception e)
+            {
+                Debug.Log(e);
+            }
+            if (!more)
             {
                 coroutines.Remove(co);
                 return;
