@@ -63,7 +63,7 @@ public class GolemAI : MonoBehaviour
     {
         if (AttackOver)
         {
-            ai.ChasePlayer(agent, anim, null);
+            ai.ChasePlayer(agent, anim, ai.PlayerCD.gameObject);
         }
 
         if (md.CloseRange)

@@ -87,6 +87,7 @@ public class MaterialRandomizer : MonoBehaviour
         randomMat = Random.Range(0, MaterialList.Count);
         r.material = MaterialList[randomMat];
         MatName = MaterialList[randomMat].name;
+        randomMat = System.Array.IndexOf(Materials, MaterialList[randomMat]);
     }
     // Update is called once per frame
     void Update()

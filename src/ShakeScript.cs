@@ -18,7 +18,9 @@ public class ShakeScript : MonoBehaviour
     {
         if (shakeTime <= 0)
         {
-            originalPosition = cam.localPosition;
+            //Another copy may be shaking this camera already: the place it saved is where the camera rests
+            ShakeScript running = System.Array.Find(FindObjectsOfType<ShakeScript>(), s => s.cam == cam && s.shakeTime > 0);
+            originalPosition = running != null ? running.originalPosition : cam.localPosition;
         }
         shakeTime = duration;
     }

@@ -35,6 +35,7 @@ public class SurvivalMusicManager : MonoBehaviour {
     ///conditions that we have.
     ///</summary>
     public void PlayTrack() {
+        Alive = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerHP>().alive;
         if (Alive && isPlaying == false) {
             StartCoroutine("TrackCo");
         }

@@ -73,9 +73,12 @@ public class AITests : GameTest
     public void TheGolemsBlowHurtsThePlayerAndTheOrcsAroundIt()
     {
         Map1 m = Survival();
-        EnemyHP golem = Enemy("Golem", EnemyType.GOLEM, 500, 1);
+        EnemyHP golem = Enemy("Golem", EnemyType.GOLEM, 500, 12);
         golem.gameObject.AddComponent<GolemAI>().Main_Attack_Damage = 30;
         DetectionScript detection = Make("Detection", golem.gameObject).AddComponent<DetectionScript>();
+        Tick(0.5f);
+        Assert.True(golem.transform.position.z < 11);
+        golem.transform.position = new Vector3(0, 0, 1);
         EnemyHP orc = Orc(3).GetComponent<EnemyHP>();
         Tick();
         detection.SendMessage("OnTriggerStay", PlayerCollider);

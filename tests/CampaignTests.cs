@@ -34,11 +34,18 @@ public class CampaignTests : GameTest
     public void KillingAllTheMapsEnemiesWinsSavesTheChapterAndAKeyGoesToTheNextScene()
     {
         CampaignManager c = Campaign("Map2Campaign", 2);
+        c.Ice_Orcs = true;
         Assert.True(map.php.CampaignMode);
         Tick(9);
         Assert.Equal(2, map.gm.EnemiesSpawned);
-        Assert.Equal("GreenSkin", GameObject.FindWithTag("Enemy").GetComponent<MaterialRandomizer>().MatName);
-        KillAll(2);
+        foreach (GameObject orc in GameObject.FindGameObjectsWithTag("Enemy"))
+        {
+            int ice = map.gm.stat.m_gameKilledIceOrcs;
+            string skin = orc.GetComponent<MaterialRandomizer>().MatName;
+            Assert.Contains(skin, new[] { "GreenSkin", "BlueSkin" });
+            orc.GetComponent<EnemyHP>().TakeDamage(100);
+            Assert.Equal(ice + (skin == "BlueSkin" ? 1 : 0), map.gm.stat.m_gameKilledIceOrcs);
+        }
         Assert.Equal(2, c.Killed_Enemies);
         Tick(5.05f);
         Assert.True(c.YouWinUI.activeSelf && !map.HUD.activeSelf && map.php.rb.isKinematic);

@@ -78,7 +78,7 @@ public class SurvivalTests : GameTest
     public void SurvivalTracksPlayInTurnWithFadesAndWrapAround()
     {
         Map1 m = Survival();
-        m.php.alive = false;
+        Object.Destroy(m.GameManager.GetComponent<SurvivalModeGM>());
         AudioSource music = m.GameManager.GetComponent<AudioSource>();
         Assert.Equal("Track1", music.clip.name);
         Tick(152.6f);
@@ -91,6 +91,9 @@ public class SurvivalTests : GameTest
         Assert.Equal(1f, music.volume);
         Tick(151);
         Assert.Equal("Track1", music.clip.name);
+        m.php.TakeDamage(100);
+        Tick(153);
+        Assert.Equal("Track0", music.clip.name);
     }
 
     [Fact]
@@ -122,10 +125,13 @@ public class SurvivalTests : GameTest
     {
         Map1 m = Survival();
         Transform cam = m.Player.GetComponentInChildren<Camera>().transform;
+        ShakeScript bomb = Make("Bomb").AddComponent<ShakeScript>();
+        Tick();
         m.php.TakeDamageGolem(10);
         Tick();
         Assert.Equal(90, m.php.hp);
         Assert.NotEqual(0f, cam.localPosition.magnitude);
+        bomb.shakeflag();
         Tick(0.3f);
         Assert.Equal(0f, cam.localPosition.magnitude);
     }
