@@ -299,8 +299,9 @@ public class CampaignManager : MonoBehaviour {
 			StartCoroutine ("YouWin");
 		}
 
-		if (php.hp <= 0 && php.alive == true)
+		if (php.hp <= 0 && php.alive == true && Game_Is_Over == false)
 		{
+			Game_Is_Over = true;
 			php.alive = false;
 			StartCoroutine ("YouLose");
 		}

@@ -36,7 +36,7 @@ public class DialogueDisplay : MonoBehaviour {
     {
 		l_int = PlayerPrefs.GetInt ("Language");
 
-		Events = new bool[EnglishText.Length];
+		Events = new bool[Mathf.Max(EnglishText.Length, SpanishText.Length)];
 
 		for (int i = 0; i < EnglishText.Length; i++)
 			Events[i] = false;

@@ -45,6 +45,7 @@ public class EnemyHP : MonoBehaviour
 	void Start()
 	{
         GameObject GameManager = GameObject.FindGameObjectWithTag("GameManager");
+		Type = MyType.ToString();
 		if (Type != "BOAR" && Type != "GOLEM" && Type != "SHAMAN" && Type != "BOSS" && Type != "DUMMY"  )
 		mr = GetComponent<MaterialRandomizer>();
 
@@ -64,7 +65,6 @@ public class EnemyHP : MonoBehaviour
 		sk = GetComponentInChildren<SkinnedMeshRenderer> ();
 
 		Rd_random = Random.Range (0, 2);
-		Type = MyType.ToString();
 
 		if (Type == "BOSS")
         {

@@ -46,8 +46,8 @@ public class FinalBossAI : MonoBehaviour
         foreach (GameObject s in ShockwavePoints)
         {
 
-            Instantiate(Shockwave, s.transform.position, Quaternion.identity);
-            Shockwave.transform.parent = null;
+            GameObject wave = Instantiate(Shockwave, s.transform.position, Quaternion.identity);
+            wave.transform.parent = null;
         }
     }
     public void InstanceGiantFireball()
@@ -57,7 +57,7 @@ public class FinalBossAI : MonoBehaviour
         Vector3 direction = ShockwavePoints[1].transform.TransformDirection(Vector3.forward);
         Ebullet.front = direction;
 
-        Shockwave.transform.parent = null;
+        firing.transform.parent = null;
     }
     public void Prepshock()
     {
@@ -128,12 +128,12 @@ public class FinalBossAI : MonoBehaviour
             ai.ChasePlayer(agent, anim, ClosestEnemy);
         }
 
-        if (md.CloseRange && AttackOver)
+        if (md.CloseRange && AttackOver && ClosestEnemy != null)
         {
             ai.AttackPlayer(agent, anim, this.gameObject, ClosestEnemy);
             AttackOver = false;
         }
-        else
+        else if (AttackOver)
         {
             agent.enabled = true;
         }

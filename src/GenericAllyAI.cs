@@ -91,7 +91,7 @@ public class GenericAllyAI : MonoBehaviour
             AttackOver = false;
 
         }
-        else
+        else if (AttackOver)
         {
             agent.enabled = true;
         }

@@ -115,6 +115,8 @@ public class GenericOrcAI : MonoBehaviour
 
     public void QuickDeFreeze()
     {
+        StopCoroutine("SlowDown");
+        Frozen = false;
         anim.speed = 1;
         Ice.SetActive(false);
         agent.speed = PreviousSpeed;
@@ -129,14 +131,14 @@ public class GenericOrcAI : MonoBehaviour
         }
 
 
-        if (md.CloseRange && AttackOver)
+        if (md.CloseRange && AttackOver && ClosestEnemy != null)
 
         {
             ai.AttackPlayer(agent, anim, gameObject, Frozen, ClosestEnemy);
             AttackOver = false;
         }
 
-        else
+        else if (AttackOver)
         {
             agent.enabled = true;
         }

@@ -66,14 +66,14 @@ public class GolemAI : MonoBehaviour
             ai.ChasePlayer(agent, anim, ai.PlayerCD.gameObject);
         }
 
-        if (md.CloseRange)
+        if (md.CloseRange && AttackOver)
 
         {
             ai.AttackPlayer(agent, anim, gameObject, false, ai.PlayerCD.gameObject);
             AttackOver = false;
         }
 
-        else
+        else if (AttackOver)
         {
             agent.enabled = true;
         }

@@ -45,8 +45,8 @@ public class GolemBoss : MonoBehaviour
     }
     public void InstanceHomingShockwave()
     {
-        Instantiate(Shockwave, transform.position, Quaternion.identity);
-        Shockwave.transform.parent = null;
+        GameObject wave = Instantiate(Shockwave, transform.position, Quaternion.identity);
+        wave.transform.parent = null;
     }
     public void Prepshock()
     {
@@ -118,7 +118,7 @@ public class GolemBoss : MonoBehaviour
             ai.AttackPlayer(agent, anim, this.gameObject, ClosestEnemy);
             AttackOver = false;
         }
-        else
+        else if (AttackOver)
         {
             agent.enabled = true;
         }

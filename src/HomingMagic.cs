@@ -63,7 +63,7 @@ public class HomingMagic : MonoBehaviour
             hp.TakeDamage(Damage);
             vfxExp.Play();
             vfxExp.transform.parent = null;
-            Destroy(vfxExp, 3);
+            Destroy(vfxExp.gameObject, 3);
             Destroy(gameObject);
 
         }
@@ -76,7 +76,7 @@ public class HomingMagic : MonoBehaviour
             ehp.TakeDamage(10);
             vfxExp.Play();
             vfxExp.transform.parent = null;
-            Destroy(vfxExp, 3);
+            Destroy(vfxExp.gameObject, 3);
             Destroy(gameObject);
         }
     }

@@ -19,6 +19,7 @@ public class Inventory : MonoBehaviour
     public GameObject[] gameobjectSpots;
     bool[] occupiedspots;
     int spot;
+    Coroutine[] spotTimers = new Coroutine[6];
     PlayerHP p;
     GameObject Player;
     // Start is called before the first frame update
@@ -96,7 +97,8 @@ public class Inventory : MonoBehaviour
             ManageNotificationSports();
         }
         //Something is done, now we can display it for 4 seconds and then disable it
-        StartCoroutine("disableSpot");
+        if (spotTimers[spot] != null) StopCoroutine(spotTimers[spot]);
+        spotTimers[spot] = StartCoroutine("disableSpot");
     }
     public IEnumerator disableSpot()
     {

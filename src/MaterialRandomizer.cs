@@ -37,7 +37,7 @@ public class MaterialRandomizer : MonoBehaviour
     void SelectMaterialSurvival()
     {
         //if killcount is less than what triggers increased difficulty of enemies , use the default material
-        if (gm.KillCount < sm.Enemies_Level_5)
+        if (gm.KillCount <= sm.Enemies_Level_5)
         {
             randomMat = 1;
         }

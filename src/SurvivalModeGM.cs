@@ -71,7 +71,13 @@ public class SurvivalModeGM : MonoBehaviour {
         // This condition is set to check wether the player is alive first.
         if (php.alive) {
             // This modifies the game difficulty by giving our script new values
+            float PreviousWaitTime = WaitTime;
             ModifyDifficulty();
+            // A new wait time sets the pace from this spawn on
+            if (WaitTime != PreviousWaitTime) {
+                CancelInvoke("spawnType");
+                InvokeRepeating("spawnType", WaitTime, WaitTime);
+            }
             r = UnityEngine.Random.Range(0, enemyrange);
             switch (r) {
                 case 0:
@@ -101,7 +107,7 @@ public class SurvivalModeGM : MonoBehaviour {
         }
         if (gm.KillCount > Enemies_Level_4 && gm.KillCount < Enemies_Level_5) {
             WaitTime = 4f;
-            enemyrange = 2;
+            enemyrange = 3;
             print("LEVEL 4");
         }
         if (gm.KillCount > Enemies_Level_5 && gm.KillCount < Enemies_Level_6) {

@@ -84,6 +84,10 @@ public class AITests : GameTest
         detection.SendMessage("OnTriggerStay", PlayerCollider);
         Tick();
         Assert.True(golem.GetComponent<Animator>().GetBool("IsAttacking"));
+        Quaternion facing = golem.transform.rotation;
+        m.Player.transform.position = new Vector3(2, 0, 1);
+        Tick();
+        Assert.Equal(facing, golem.transform.rotation);
         golem.SendMessage("InflictDamage");
         Assert.Equal((70, -100, 500), (m.php.hp, orc.HP, golem.HP));
     }

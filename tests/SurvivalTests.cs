@@ -25,9 +25,12 @@ public class SurvivalTests : GameTest
     }
 
     [Fact]
-    public void PastLevelFourTheSpawnerSendsGroupsOfThree()
+    public void PastLevelTwoSpawnsComeEverySecondAndPastLevelFourInGroupsOfThreeOrFive()
     {
         Map1 m = Survival();
+        m.gm.KillCount = 6;
+        Tick(4.05f);
+        Assert.Equal(2, m.gm.EnemiesSpawned);
         SurvivalModeGM spawner = m.GameManager.GetComponent<SurvivalModeGM>();
         var sizes = new HashSet<int>();
         m.gm.KillCount = 16;
@@ -37,7 +40,7 @@ public class SurvivalTests : GameTest
             spawner.spawnType();
             sizes.Add(m.gm.EnemiesSpawned - before);
         }
-        Assert.Equal(new HashSet<int> { 1, 3 }, sizes);
+        Assert.Equal(new HashSet<int> { 1, 3, 5 }, sizes);
         Assert.Equal(m.gm.EnemiesSpawned, GameObject.FindGameObjectsWithTag("Enemy").Length);
     }
 

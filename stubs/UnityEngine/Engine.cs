@@ -154,12 +154,18 @@ namespace UnityEngine
         [NonSerialized] internal bool awoken, onEnabled, started;
 
         public Coroutine StartCoroutine(string methodName, object value = null) =>
-            Engine.StartCoroutine(this, (IEnumerator)Engine.Run(this, methodName, value));
+            Engine.StartCoroutine(this, (IEnumerator)Engine.Run(this, methodName, value), methodName);
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
 
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>
             Engine.invokes.Add(new Engine.Invoke { owner = this, method = methodName, next = Engine.time + time, rate = repeatRate });
+
+        public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
+
+        public void StopCoroutine(string methodName) => Engine.coroutines.RemoveAll(c => c.owner == this && c.name == methodName);
+
+        public void StopCoroutine(Coroutine routine) => Engine.coroutines.Remove(routine);
 
         public static void print(object message) => Debug.Log(message);
     }
@@ -209,6 +215,7 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;
+        internal string name;
         internal long frame;
         internal double resumeAt;
     }
@@ -263,7 +270,7 @@ namespace UnityEngine
             Send(live, "Update");
 
             foreach (Invoke inv in invokes.ToList())
-                while (!inv.owner.destroyed && time + Epsilon >= inv.next)
+                while (invokes.Contains(inv) && !inv.owner.destroyed && time + Epsilon >= inv.next)
                 {
                     inv.next += inv.rate > 0 ? inv.rate : double.PositiveInfinity;
                     Call(inv.owner, inv.method);
@@ -379,9 +386,9 @@ namespace UnityEngine
             }
         }
 
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string name = null)
         {
-            var co = new Coroutine { owner = owner, routine = routine };
+            var co = new Coroutine { owner = owner, routine = routine, name = name };
             coroutines.Add(co);
             Step(co);
             return co;

@@ -66,6 +66,7 @@ namespace UnityEngine
     {
         public const float Infinity = float.PositiveInfinity;
         public static int Min(int a, int b) => Math.Min(a, b);
+        public static int Max(int a, int b) => Math.Max(a, b);
     }
 
     public static class Random
