@@ -15,7 +15,6 @@ public class DetectionScript : MonoBehaviour
     {
         ehp = GetComponentInParent<EnemyHP>();
 		type = ehp.MyType.ToString();
-		Vector3 asd = transform.position;
     }
 
     void OnTriggerStay(Collider other)

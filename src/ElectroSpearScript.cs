@@ -43,7 +43,7 @@ public class ElectroSpearScript : MonoBehaviour
 	void ShootBomb(){
 		if (inv.ThunderPower > 0) {
 			inv.ThunderPower = inv.ThunderPower - Secondary_Attack_EnergySpending;
-			BombBullet = Instantiate (BombProjectile, ShootPoint.transform.position, ShootPoint.transform.rotation)as GameObject;
+			BombBullet = Instantiate (BombProjectile, ShootPoint.transform.position, ShootPoint.transform.rotation);
 			BombBullet.transform.Rotate (Vector3.up * -90);
 			FireBall_rigidbody = BombBullet.GetComponent<Rigidbody> ();
 			FireBall_rigidbody.AddForce (ShootPoint.transform.forward * Bomb_Force);

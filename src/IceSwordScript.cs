@@ -42,7 +42,7 @@ public class IceSwordScript : MonoBehaviour
         {
             //Remove ammo from Inventory
             inv.IcePower -= Secondary_Attack_EnergySpending;
-            BombBullet = Instantiate(BombProjectile, ShootPoint.transform.position, ShootPoint.transform.rotation) as GameObject;
+            BombBullet = Instantiate(BombProjectile, ShootPoint.transform.position, ShootPoint.transform.rotation);
             //Set the bullet facing the correct way as it sometimes spawns rotated wrong from manually transfoirming it, this FIXS it
             BombBullet.transform.Rotate(Vector3.up * -90f);
             FireBall_rigidbody = BombBullet.GetComponent<Rigidbody>();
