@@ -174,11 +174,11 @@ public class CampaignManager : MonoBehaviour {
 
 			System.Array.Resize (ref SpawnPoints, TemporarysSpawnPositioning.Length);
 
-			int FosM =0;
+			int i =0;
 			foreach (GameObject tsp in TemporarysSpawnPositioning)
 			{
-				SpawnPoints[FosM] = tsp.transform;
-				FosM++;
+				SpawnPoints[i] = tsp.transform;
+				i++;
 			}
 	}
 

@@ -13,7 +13,7 @@ public class DialogueDisplay : MonoBehaviour {
 	string [] wordsarray;
 	int counter;
 
-	int l_int;
+	int language;
 
 	public string[] EnglishText;
 	public string[] SpanishText;
@@ -34,7 +34,7 @@ public class DialogueDisplay : MonoBehaviour {
     // Use this for initialization
     void Start ()
     {
-		l_int = PlayerPrefs.GetInt ("Language");
+		language = PlayerPrefs.GetInt ("Language");
 
 		Events = new bool[Mathf.Max(EnglishText.Length, SpanishText.Length)];
 
@@ -51,7 +51,7 @@ public class DialogueDisplay : MonoBehaviour {
 	}
 
 	public void PickLanguage(){
-		switch (l_int) {
+		switch (language) {
 		case 0:
 			DisplayText (EnglishText);
 			break;
